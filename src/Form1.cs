@@ -201,7 +201,7 @@ namespace SimpleNotesAndScreenshots {
 		private OpenFileDialog openFileDialog2;
 
 		private MenuItem menuDocumentInsertFromFile;
-		private NotesSerializationObjectV2 NSO;
+		private NotesSerializationObjectV2 NSO = new NotesSerializationObjectV2 ();
 		private TabPage tabPage1;
 		private TabPage tabPage2;
 		private TabControl notesTabControl;
@@ -209,7 +209,7 @@ namespace SimpleNotesAndScreenshots {
 		private System.Drawing.Point bottomPoint;
 		private System.Windows.Forms.Panel notesPanel;
 		private System.Drawing.Point holdPoint;
-		private System.Collections.ArrayList holdPointsArray;
+		private System.Collections.ArrayList holdPointsArray = new System.Collections.ArrayList ();
 		Microsoft.Ink.InkPicture inkPadInkPicture;
 		private System.Windows.Forms.Timer increaseWritingAreaTimer;
 		private StatusBarPanel statusBarPanel4;
@@ -223,6 +223,8 @@ namespace SimpleNotesAndScreenshots {
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			inkBaseWidth = inkPicture1.DefaultDrawingAttributes.Width;
+			scrollIcon = statusBarPanel4.Icon;
 
 			// needed basically to create the first NSO
 			emptyTheDocumentBuffer();
@@ -1546,6 +1548,9 @@ namespace SimpleNotesAndScreenshots {
 		}
 		private void gotoInkPadHoldpoint () {
 			inkPad.AutoScrollPosition = holdPoint;
+		}
+		private void setHoldPointToAutoScrollPos () {
+			holdPoint = new Point (-inkPad.AutoScrollPosition.X, -inkPad.AutoScrollPosition.Y);
 		}
 
 		private void splitter_Move(object sender, System.EventArgs e) {
