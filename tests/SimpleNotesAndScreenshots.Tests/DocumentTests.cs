@@ -42,227 +42,251 @@ namespace SimpleNotesAndScreenshots.Tests {
 
 		[Fact]
 		public void StartShowsAnEmptyDocumentOrTheOneNamed () {
-			string path = Ui.Temp ("doc.mnt");
-			using (Form1 f = Ui.Start ()) {
-				Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
-				Ui.Click (f, "menuDocumentAppendBlank");
-				Ui.Files (f, "saveFileDialog1", path);
-				Ui.Click (f, "menuFileSave");
-			}
-			using (Form1 f = Ui.Start (path)) {
-				Ui.Pump (400);
-				Assert.Equal ("Page 1 of 2", Ui.Status (f, 1));
-				Assert.Equal ("doc.mnt   ", Ui.Status (f, 2));
-			}
+			Ui.Run (() => {
+				string path = Ui.Temp ("doc.mnt");
+				using (Form1 f = Ui.Start ()) {
+					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
+					Ui.Click (f, "menuDocumentAppendBlank");
+					Ui.Files (f, "saveFileDialog1", path);
+					Ui.Click (f, "menuFileSave");
+				}
+				using (Form1 f = Ui.Start (path)) {
+					Ui.Pump (400);
+					Assert.Equal ("Page 1 of 2", Ui.Status (f, 1));
+					Assert.Equal ("doc.mnt   ", Ui.Status (f, 2));
+				}
+			});
 		}
 
 		[Fact]
 		public void NewAsksToSaveAChangedDocument () {
-			using (Form1 f = Ui.Start ()) {
-				Ui.Click (f, "menuDocumentAppendBlank");
-				Ui.Reply (DialogResult.Cancel);
-				Ui.Click (f, "menuFileNew");
-				Assert.Equal ("Page 2 of 2", Ui.Status (f, 1));
-				Ui.Reply (DialogResult.No);
-				Ui.Click (f, "menuFileNew");
-				Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
-				Assert.Equal (1, Doc (f).getSize ());
-			}
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Ui.Click (f, "menuDocumentAppendBlank");
+					Ui.Reply (DialogResult.Cancel);
+					Ui.Click (f, "menuFileNew");
+					Assert.Equal ("Page 2 of 2", Ui.Status (f, 1));
+					Ui.Reply (DialogResult.No);
+					Ui.Click (f, "menuFileNew");
+					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
+					Assert.Equal (1, Doc (f).getSize ());
+				}
+			});
 		}
 
 		[Fact]
 		public void SaveThenOpenKeepsEveryPartOfEveryPage () {
-			string path = Ui.Temp ("doc.mnt");
-			using (Form1 f = Ui.Start ()) {
-				Ui.Files (f, "openFileDialog2", Image ("gif"));
-				Ui.Click (f, "menuDocumentAppendFromFile");
-				Notes (f).Text = "typed";
-				Ui.Draw (Ui.Get<InkPicture> (f, "inkPicture1"), MouseButtons.Left, 100, 100, 150, 120);
-				Ui.Draw (Ui.Get<InkPicture> (f, "inkPadInkPicture"), MouseButtons.Left, 10, 10, 60, 20, 90, 15);
-				Ui.Answer (d => { Ui.Get<RadioButton> (d, "fillButton").Checked = true; d.DialogResult = DialogResult.OK; });
-				Ui.Click (f, "menuDocumentPreferences");
-				Ui.Files (f, "saveFileDialog1", path);
-				Ui.Click (f, "menuFileSaveAs");
-				Ui.Click (f, "menuFileNew");
-				Ui.Files (f, "openFileDialog1", path);
-				Ui.Click (f, "menuFileOpen");
+			Ui.Run (() => {
+				string path = Ui.Temp ("doc.mnt");
+				using (Form1 f = Ui.Start ()) {
+					Ui.Files (f, "openFileDialog2", Image ("gif"));
+					Ui.Click (f, "menuDocumentAppendFromFile");
+					Notes (f).Text = "typed";
+					Ui.Draw (Ui.Get<InkPicture> (f, "inkPicture1"), MouseButtons.Left, 100, 100, 150, 120);
+					Ui.Draw (Ui.Get<InkPicture> (f, "inkPadInkPicture"), MouseButtons.Left, 10, 10, 60, 20, 90, 15);
+					Ui.Answer (d => { Ui.Get<RadioButton> (d, "fillButton").Checked = true; d.DialogResult = DialogResult.OK; });
+					Ui.Click (f, "menuDocumentPreferences");
+					Ui.Files (f, "saveFileDialog1", path);
+					Ui.Click (f, "menuFileSaveAs");
+					Ui.Click (f, "menuFileNew");
+					Ui.Files (f, "openFileDialog1", path);
+					Ui.Click (f, "menuFileOpen");
 
-				Assert.Equal ("Page 1 of 2", Ui.Status (f, 1));
-				Assert.Equal (0, Ui.Get<int> (f, "prefsScreenAlign"));
-				Assert.Null (Doc (f).getScreenBYTES (0));
-				Ui.Toolbar (f, "forwardButton");
-				Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (1).Size);
-				Assert.Equal ("typed", Notes (f).Text);
-				Assert.Equal (1, Ui.Strokes (Ui.Get<InkPicture> (f, "inkPicture1")).Count);
-				Assert.Equal (3, Ui.Get<System.Collections.Generic.List<PointF>> (Ui.Strokes (Ui.Get<InkPicture> (f, "inkPadInkPicture"))[0], "Points").Count);
-			}
+					Assert.Equal ("Page 1 of 2", Ui.Status (f, 1));
+					Assert.Equal (0, Ui.Get<int> (f, "prefsScreenAlign"));
+					Assert.Null (Doc (f).getScreenBYTES (0));
+					Ui.Toolbar (f, "forwardButton");
+					Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (1).Size);
+					Assert.Equal ("typed", Notes (f).Text);
+					Assert.Equal (1, Ui.Strokes (Ui.Get<InkPicture> (f, "inkPicture1")).Count);
+					Assert.Equal (3, Ui.Get<System.Collections.Generic.List<PointF>> (Ui.Strokes (Ui.Get<InkPicture> (f, "inkPadInkPicture"))[0], "Points").Count);
+				}
+			});
 		}
 
 		[Fact]
 		public void OpenReadsOlderFormatsAndRefusesOtherFiles () {
-			byte[] noInk = new Ink ().Save (PersistenceFormat.InkSerializedFormat);
-			byte[] gif = File.ReadAllBytes (Image ("gif"));
-			string v2 = new OldDocument ("NotesSerializationObjectV2",
-				"screenBytes", new System.Collections.ArrayList { null, gif },
-				"inkOnScreenBytes", new System.Collections.ArrayList { noInk, noInk },
-				"textNotesStrings", new System.Collections.ArrayList { "one", "two" },
-				"alignment", 1).Save ();
-			string oldest = new OldDocument ("NotesSerializationObject",
-				"screenGIFBytes", new System.Collections.ArrayList { gif },
-				"inkBytes", new System.Collections.ArrayList { noInk },
-				"textStrings", new System.Collections.ArrayList { "oldest" },
-				"alignment", 0).Save ();
-			string text = Ui.Temp ("notes.txt");
-			File.WriteAllText (text, "not a document");
-			using (Form1 f = Ui.Start ()) {
-				Ui.Files (f, "openFileDialog1", v2);
-				Ui.Click (f, "menuFileOpen");
-				Assert.Equal ("Page 1 of 2", Ui.Status (f, 1));
-				Assert.Equal ("one", Notes (f).Text);
-				Assert.Equal (1, Ui.Get<int> (f, "prefsScreenAlign"));
-				Ui.Toolbar (f, "forwardButton");
-				Assert.Equal ("two", Notes (f).Text);
-				Assert.NotNull (Doc (f).getScreenIMAGE (1));
-				Assert.Empty (Ui.Strokes (Ui.Get<InkPicture> (f, "inkPadInkPicture")));
+			Ui.Run (() => {
+				byte[] noInk = new Ink ().Save (PersistenceFormat.InkSerializedFormat);
+				byte[] gif = File.ReadAllBytes (Image ("gif"));
+				string v2 = new OldDocument ("NotesSerializationObjectV2",
+					"screenBytes", new System.Collections.ArrayList { null, gif },
+					"inkOnScreenBytes", new System.Collections.ArrayList { noInk, noInk },
+					"textNotesStrings", new System.Collections.ArrayList { "one", "two" },
+					"alignment", 1).Save ();
+				string oldest = new OldDocument ("NotesSerializationObject",
+					"screenGIFBytes", new System.Collections.ArrayList { gif },
+					"inkBytes", new System.Collections.ArrayList { noInk },
+					"textStrings", new System.Collections.ArrayList { "oldest" },
+					"alignment", 0).Save ();
+				string text = Ui.Temp ("notes.txt");
+				File.WriteAllText (text, "not a document");
+				using (Form1 f = Ui.Start ()) {
+					Ui.Files (f, "openFileDialog1", v2);
+					Ui.Click (f, "menuFileOpen");
+					Assert.Equal ("Page 1 of 2", Ui.Status (f, 1));
+					Assert.Equal ("one", Notes (f).Text);
+					Assert.Equal (1, Ui.Get<int> (f, "prefsScreenAlign"));
+					Ui.Toolbar (f, "forwardButton");
+					Assert.Equal ("two", Notes (f).Text);
+					Assert.NotNull (Doc (f).getScreenIMAGE (1));
+					Assert.Empty (Ui.Strokes (Ui.Get<InkPicture> (f, "inkPadInkPicture")));
 
-				Ui.Files (f, "openFileDialog1", oldest);
-				Ui.Click (f, "menuFileOpen");
-				Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
-				Assert.Equal ("oldest", Notes (f).Text);
-				Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (0).Size);
+					Ui.Files (f, "openFileDialog1", oldest);
+					Ui.Click (f, "menuFileOpen");
+					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
+					Assert.Equal ("oldest", Notes (f).Text);
+					Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (0).Size);
 
-				Ui.Files (f, "openFileDialog1", text);
-				Ui.Reply (DialogResult.OK);
-				Ui.Click (f, "menuFileOpen");
-				Assert.EndsWith ("Non-(TE)BIRD file...", Ui.Captions[Ui.Captions.Count-1]);
-				Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
-				Assert.Equal ("", Notes (f).Text);
-			}
+					Ui.Files (f, "openFileDialog1", text);
+					Ui.Reply (DialogResult.OK);
+					Ui.Click (f, "menuFileOpen");
+					Assert.EndsWith ("Non-(TE)BIRD file...", Ui.Captions[Ui.Captions.Count-1]);
+					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
+					Assert.Equal ("", Notes (f).Text);
+				}
+			});
 		}
 
 		[Fact]
 		public void ExitAndClosingAskToSaveAChangedDocument () {
-			Form1 f = Ui.Start ();
-			Notes (f).Text = "changed";
-			Ui.Reply (DialogResult.Cancel);
-			Ui.Click (f, "menuFileExit");
-			Ui.Reply (DialogResult.Cancel);
-			f.Close ();
-			Assert.False (f.IsDisposed);
-			Ui.Reply (DialogResult.No);
-			f.Close ();
-			Assert.True (f.IsDisposed);
+			Ui.Run (() => {
+				Form1 f = Ui.Start ();
+				Notes (f).Text = "changed";
+				Ui.Reply (DialogResult.Cancel);
+				Ui.Click (f, "menuFileExit");
+				Ui.Reply (DialogResult.Cancel);
+				f.Close ();
+				Assert.False (f.IsDisposed);
+				Ui.Reply (DialogResult.No);
+				f.Close ();
+				Assert.True (f.IsDisposed);
+			});
 		}
 
 		[Fact]
 		public void BlankPagesAreAppendedOrInsertedAfterTheCurrent () {
-			using (Form1 f = Ui.Start ()) {
-				Notes (f).Text = "1";
-				Ui.Toolbar (f, "appendBlankButton");
-				Notes (f).Text = "3";
-				Ui.Toolbar (f, "backButton");
-				Ui.Click (f, "menuDocumentInsertBlank");
-				Notes (f).Text = "2";
-				Ui.Click (f, "menuDocumentAppendBlank");
-				Assert.Equal ("Page 4 of 4", Ui.Status (f, 1));
-				for (int i=0; i<3; i++) Assert.Equal ((i+1).ToString (), Doc (f).getTextNotesString (i));
-			}
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Notes (f).Text = "1";
+					Ui.Toolbar (f, "appendBlankButton");
+					Notes (f).Text = "3";
+					Ui.Toolbar (f, "backButton");
+					Ui.Click (f, "menuDocumentInsertBlank");
+					Notes (f).Text = "2";
+					Ui.Click (f, "menuDocumentAppendBlank");
+					Assert.Equal ("Page 4 of 4", Ui.Status (f, 1));
+					for (int i=0; i<3; i++) Assert.Equal ((i+1).ToString (), Doc (f).getTextNotesString (i));
+				}
+			});
 		}
 
 		[Fact]
 		public void ImagesFromFilesBecomePages () {
-			using (Form1 f = Ui.Start ()) {
-				Ui.Files (f, "openFileDialog2", Image ("gif"), Image ("jpg"));
-				Ui.Click (f, "menuDocumentAppendFromFile");
-				Assert.Equal ("Page 2 of 3", Ui.Status (f, 1));
-				Ui.Toolbar (f, "backButton");
-				Ui.Files (f, "openFileDialog2", Image ("jpg"));
-				Ui.Click (f, "menuDocumentInsertFromFile");
-				Assert.Equal ("Page 2 of 4", Ui.Status (f, 1));
-				Assert.Null (Doc (f).getScreenBYTES (0));
-				for (int i=1; i<4; i++) Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (i).Size);
-				Assert.Equal (new byte[] { (byte)'G', (byte)'I', (byte)'F' }, new ArraySegment<byte> (Doc (f).getScreenBYTES (2), 0, 3));
-			}
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Ui.Files (f, "openFileDialog2", Image ("gif"), Image ("jpg"));
+					Ui.Click (f, "menuDocumentAppendFromFile");
+					Assert.Equal ("Page 2 of 3", Ui.Status (f, 1));
+					Ui.Toolbar (f, "backButton");
+					Ui.Files (f, "openFileDialog2", Image ("jpg"));
+					Ui.Click (f, "menuDocumentInsertFromFile");
+					Assert.Equal ("Page 2 of 4", Ui.Status (f, 1));
+					Assert.Null (Doc (f).getScreenBYTES (0));
+					for (int i=1; i<4; i++) Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (i).Size);
+					Assert.Equal (new byte[] { (byte)'G', (byte)'I', (byte)'F' }, new ArraySegment<byte> (Doc (f).getScreenBYTES (2), 0, 3));
+				}
+			});
 		}
 
 		[Fact]
 		public void DuplicateCopiesTheCurrentScreenshot () {
-			using (Form1 f = Ui.Start ()) {
-				Ui.Files (f, "openFileDialog2", Image ("jpg"));
-				Ui.Click (f, "menuDocumentAppendFromFile");
-				Ui.Click (f, "menuDocumentInsertDuplicate");
-				Assert.Equal ("Page 3 of 3", Ui.Status (f, 1));
-				Assert.Equal (Doc (f).getScreenBYTES (1), Doc (f).getScreenBYTES (2));
-				Assert.NotSame (Doc (f).getScreenBYTES (1), Doc (f).getScreenBYTES (2));
-			}
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Ui.Files (f, "openFileDialog2", Image ("jpg"));
+					Ui.Click (f, "menuDocumentAppendFromFile");
+					Ui.Click (f, "menuDocumentInsertDuplicate");
+					Assert.Equal ("Page 3 of 3", Ui.Status (f, 1));
+					Assert.Equal (Doc (f).getScreenBYTES (1), Doc (f).getScreenBYTES (2));
+					Assert.NotSame (Doc (f).getScreenBYTES (1), Doc (f).getScreenBYTES (2));
+				}
+			});
 		}
 
 		[Fact]
 		public void DeleteAsksThenRemovesTheCurrentPage () {
-			using (Form1 f = Ui.Start ()) {
-				Notes (f).Text = "kept";
-				Ui.Click (f, "menuDocumentAppendBlank");
-				Ui.Reply (DialogResult.No);
-				Ui.Toolbar (f, "deleteCurrentButton");
-				Assert.Equal ("Page 2 of 2", Ui.Status (f, 1));
-				Ui.Reply (DialogResult.Yes);
-				Ui.Click (f, "menuDocumentDeleteCurrent");
-				Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
-				Assert.Equal ("kept", Notes (f).Text);
-				// the only page gone, a blank one stands in its place
-				Ui.Reply (DialogResult.Yes);
-				Ui.Click (f, "menuDocumentDeleteCurrent");
-				Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
-				Assert.Equal ("", Notes (f).Text);
-			}
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Notes (f).Text = "kept";
+					Ui.Click (f, "menuDocumentAppendBlank");
+					Ui.Reply (DialogResult.No);
+					Ui.Toolbar (f, "deleteCurrentButton");
+					Assert.Equal ("Page 2 of 2", Ui.Status (f, 1));
+					Ui.Reply (DialogResult.Yes);
+					Ui.Click (f, "menuDocumentDeleteCurrent");
+					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
+					Assert.Equal ("kept", Notes (f).Text);
+					// the only page gone, a blank one stands in its place
+					Ui.Reply (DialogResult.Yes);
+					Ui.Click (f, "menuDocumentDeleteCurrent");
+					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
+					Assert.Equal ("", Notes (f).Text);
+				}
+			});
 		}
 
 		[Fact]
 		public void NoMoreThan512Pages () {
-			using (Form1 f = Ui.Start ()) {
-				while (Doc (f).getSize ()<512) Ui.Call (f, "menuDocumentAppendBlank_Click", f, EventArgs.Empty);
-				foreach (string item in new[] { "menuDocumentAppendBlank", "menuDocumentInsertBlank", "menuDocumentInsertDuplicate", "menuDocumentAppendScreenshot", "menuDocumentInsertScreenshot" }) {
-					Ui.Reply (DialogResult.OK);
-					Ui.Click (f, item);
-					Assert.EndsWith ("Page Limit Reached", Ui.Captions[Ui.Captions.Count-1]);
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					while (Doc (f).getSize ()<512) Ui.Call (f, "menuDocumentAppendBlank_Click", f, EventArgs.Empty);
+					foreach (string item in new[] { "menuDocumentAppendBlank", "menuDocumentInsertBlank", "menuDocumentInsertDuplicate", "menuDocumentAppendScreenshot", "menuDocumentInsertScreenshot" }) {
+						Ui.Reply (DialogResult.OK);
+						Ui.Click (f, item);
+						Assert.EndsWith ("Page Limit Reached", Ui.Captions[Ui.Captions.Count-1]);
+					}
+					Assert.Equal (512, Doc (f).getSize ());
 				}
-				Assert.Equal (512, Doc (f).getSize ());
-			}
+			});
 		}
 
 		[Fact]
 		public void PagingByToolbarGoToAndAltArrows () {
-			using (Form1 f = Ui.Start ()) {
-				Ui.Click (f, "menuDocumentAppendBlank");
-				Ui.Click (f, "menuDocumentAppendBlank");
-				Ui.Toolbar (f, "backButton");
-				Assert.Equal ("Page 2 of 3", Ui.Status (f, 1));
-				Ui.Toolbar (f, "forwardButton");
-				Ui.Toolbar (f, "forwardButton");
-				Assert.Equal ("Page 3 of 3", Ui.Status (f, 1));
-				Ui.Answer (d => { Ui.Get<NumericUpDown> (d, "pageNumber").Value = 1; d.DialogResult = DialogResult.OK; });
-				Ui.Toolbar (f, "gotoButton");
-				Assert.Equal ("Page 1 of 3", Ui.Status (f, 1));
-				Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Right));
-				Assert.Equal ("Page 2 of 3", Ui.Status (f, 1));
-				Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Left));
-				Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Left));
-				Assert.Equal ("Page 1 of 3", Ui.Status (f, 1));
-			}
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Ui.Click (f, "menuDocumentAppendBlank");
+					Ui.Click (f, "menuDocumentAppendBlank");
+					Ui.Toolbar (f, "backButton");
+					Assert.Equal ("Page 2 of 3", Ui.Status (f, 1));
+					Ui.Toolbar (f, "forwardButton");
+					Ui.Toolbar (f, "forwardButton");
+					Assert.Equal ("Page 3 of 3", Ui.Status (f, 1));
+					Ui.Answer (d => { Ui.Get<NumericUpDown> (d, "pageNumber").Value = 1; d.DialogResult = DialogResult.OK; });
+					Ui.Toolbar (f, "gotoButton");
+					Assert.Equal ("Page 1 of 3", Ui.Status (f, 1));
+					Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Right));
+					Assert.Equal ("Page 2 of 3", Ui.Status (f, 1));
+					Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Left));
+					Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Left));
+					Assert.Equal ("Page 1 of 3", Ui.Status (f, 1));
+				}
+			});
 		}
 
 		[Fact]
 		public void TypedNotesStayWithTheirPage () {
-			using (Form1 f = Ui.Start ()) {
-				Notes (f).Text = "first";
-				Ui.Click (f, "menuDocumentAppendBlank");
-				Assert.Equal ("", Notes (f).Text);
-				Notes (f).Text = "second";
-				Ui.Toolbar (f, "backButton");
-				Assert.Equal ("first", Notes (f).Text);
-				Ui.Toolbar (f, "forwardButton");
-				Assert.Equal ("second", Notes (f).Text);
-			}
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Notes (f).Text = "first";
+					Ui.Click (f, "menuDocumentAppendBlank");
+					Assert.Equal ("", Notes (f).Text);
+					Notes (f).Text = "second";
+					Ui.Toolbar (f, "backButton");
+					Assert.Equal ("first", Notes (f).Text);
+					Ui.Toolbar (f, "forwardButton");
+					Assert.Equal ("second", Notes (f).Text);
+				}
+			});
 		}
 	}
 }

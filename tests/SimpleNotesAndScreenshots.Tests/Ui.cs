@@ -1,10 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Ink;
@@ -21,6 +23,22 @@ namespace SimpleNotesAndScreenshots.Tests {
 		static readonly HashSet<Form> answered = new HashSet<Form> ();
 		public static readonly List<string> Captions = new List<string> ();
 		public static readonly string Prefs = Application.StartupPath+"\\prefs."+Environment.UserName;
+
+		// every test runs on one thread, as the program's windows all live on one
+		static readonly BlockingCollection<Action> tests = new BlockingCollection<Action> ();
+		static Ui () {
+			Thread t = new Thread (() => { foreach (Action a in tests.GetConsumingEnumerable ()) a (); }) { IsBackground = true };
+			t.SetApartmentState (ApartmentState.STA);
+			t.Start ();
+		}
+		public static void Run (Action test) {
+			Exception error = null;
+			using (ManualResetEventSlim done = new ManualResetEventSlim ()) {
+				tests.Add (() => { try { test (); } catch (Exception e) { error = e; } done.Set (); });
+				done.Wait ();
+			}
+			if (error!=null) ExceptionDispatchInfo.Capture (error).Throw ();
+		}
 
 		// Form1 as Main creates it, shown
 		public static Form1 Start (params string[] argv) {
