@@ -154,6 +154,8 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Assert.True (Pad (f).Height>height);
 					height = Pad (f).Height;
 					StatusBar bar = Ui.Get<StatusBar> (f, "statusBar1");
+					// the panel that grows the area shows on this tab
+					Assert.NotNull (bar.Panels[3].Icon);
 					Ui.Call (bar, "OnPanelClick", new StatusBarPanelClickEventArgs (bar.Panels[3], MouseButtons.Left, 1, 0, 0));
 					Assert.True (Pad (f).Height>=height+2*Pad (f).BackgroundImage.Height);
 
