@@ -98,7 +98,7 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Ui.Toolbar (f, "forwardButton");
 					Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (1).Size);
 					Assert.Equal ("typed", Notes (f).Text);
-					Assert.Equal (1, Ui.Strokes (Ui.Get<InkPicture> (f, "inkPicture1")).Count);
+					Assert.Single (Ui.Strokes (Ui.Get<InkPicture> (f, "inkPicture1")));
 					Assert.Equal (3, Ui.Get<System.Collections.Generic.List<PointF>> (Ui.Strokes (Ui.Get<InkPicture> (f, "inkPadInkPicture"))[0], "Points").Count);
 				}
 			});

@@ -58,9 +58,6 @@ namespace SimpleNotesAndScreenshots.Tests {
 			while (t.GetField (name, Any)==null) t = t.BaseType;
 			return (T)t.GetField (name, Any).GetValue (o);
 		}
-		public static void Set (object o, string name, object value) {
-			o.GetType ().GetField (name, Any).SetValue (o, value);
-		}
 		public static object Call (object o, string name, params object[] args) {
 			return o.GetType ().GetMethod (name, Any, null, args.Select (a => a.GetType ()).ToArray (), null).Invoke (o, args);
 		}
