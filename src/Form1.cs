@@ -1649,6 +1649,13 @@ namespace SimpleNotesAndScreenshots {
 			statusBar1.Panels[0].Text = holdStatus;
 		}
 
+		// Mono takes Alt+arrows for the dialog keys before the notes' KeyDown: hand them on
+		protected override bool ProcessCmdKey (ref Message msg, Keys keyData) {
+			KeyEventArgs e = new KeyEventArgs (keyData);
+			if (notePad.Focused) notePad_KeyDown (notePad, e);
+			return e.Handled || base.ProcessCmdKey (ref msg, keyData);
+		}
+
 		private void notePad_KeyDown (object sender, System.Windows.Forms.KeyEventArgs e) {
 			if (e.Alt) {
 				if (e.KeyCode==System.Windows.Forms.Keys.Left) {
@@ -1803,6 +1810,10 @@ namespace SimpleNotesAndScreenshots {
 					} catch (Exception) {
 						MessageBox.Show (this,"For some reason, you attempted to open a Non-(TE)BIRD file.",this.Text+": Non-(TE)BIRD file...",MessageBoxButtons.OK);
 						menuFileNew_Click (this, new EventArgs ());
+						f.Close ();
+						statusBar1.Panels[0].Text = holdStatus;
+						Cursor.Current = holdCursor;
+						return;
 					}
 				}
 			}
@@ -1999,7 +2010,7 @@ namespace SimpleNotesAndScreenshots {
 			return ok2exit;
 		}
 		private void menuFileExit_Click(object sender, System.EventArgs e) {
-			if (doExit ()) Application.Exit ();
+			Close ();
 		}
 
 		private void FindServer() {

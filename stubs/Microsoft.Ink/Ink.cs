@@ -156,6 +156,7 @@ namespace Microsoft.Ink {
 	public class InkPicture : PictureBox {
 		private Ink ink = new Ink ();
 		private bool autoRedraw = true;
+		private bool enabled = true;
 		private Stroke current;
 		private List<PointF> lasso;
 		private bool moving;
@@ -192,6 +193,12 @@ namespace Microsoft.Ink {
 		}
 		public bool CollectingInk {
 			get { return current!=null; }
+		}
+		// its own setting, as on Windows, where a dialog disables its owner window without
+		// lowering the Enabled of the controls on it, as Mono does
+		public new bool Enabled {
+			get { return enabled; }
+			set { base.Enabled = enabled = value; }
 		}
 
 		protected override void OnMouseEnter (EventArgs e) {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -83,6 +84,8 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Ui.Click (f, "menuDocumentAppendFromFile");
 					Notes (f).Text = "typed";
 					Ui.Draw (Ui.Get<InkPicture> (f, "inkPicture1"), MouseButtons.Left, 100, 100, 150, 120);
+					Ui.Get<TabControl> (f, "notesTabControl").SelectedIndex = 1;
+					Ui.Pump ();
 					Ui.Draw (Ui.Get<InkPicture> (f, "inkPadInkPicture"), MouseButtons.Left, 10, 10, 60, 20, 90, 15);
 					Ui.Answer (d => { Ui.Get<RadioButton> (d, "fillButton").Checked = true; d.DialogResult = DialogResult.OK; });
 					Ui.Click (f, "menuDocumentPreferences");
@@ -144,6 +147,11 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Assert.EndsWith ("Non-(TE)BIRD file...", Ui.Captions[Ui.Captions.Count-1]);
 					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
 					Assert.Equal ("", Notes (f).Text);
+					// that file is not the document's: Save asks for a name
+					Ui.Reply (DialogResult.Cancel);
+					Ui.Click (f, "menuFileSave");
+					Assert.Equal (0, Ui.Unanswered ());
+					Assert.Equal ("not a document", File.ReadAllText (text));
 				}
 			});
 		}
@@ -155,12 +163,16 @@ namespace SimpleNotesAndScreenshots.Tests {
 				Notes (f).Text = "changed";
 				Ui.Reply (DialogResult.Cancel);
 				Ui.Click (f, "menuFileExit");
+				Assert.False (f.IsDisposed);
 				Ui.Reply (DialogResult.Cancel);
 				f.Close ();
 				Assert.False (f.IsDisposed);
+				// a second question, if one came, is answered too
 				Ui.Reply (DialogResult.No);
-				f.Close ();
+				Ui.Reply (DialogResult.No);
+				Ui.Click (f, "menuFileExit");
 				Assert.True (f.IsDisposed);
+				Assert.Equal (1, Ui.Unanswered ());
 			});
 		}
 
@@ -250,6 +262,17 @@ namespace SimpleNotesAndScreenshots.Tests {
 			});
 		}
 
+		// Alt with a key in the typed notes, as Mono's message loop hands it on
+		static void AltKey (Form1 f, Keys key) {
+			Notes (f).Focus ();
+			Message m = Message.Create (Notes (f).Handle, 0x104, (IntPtr)key, IntPtr.Zero);
+			try {
+				Ui.Hold (Keys.Menu, true);
+				if (!Notes (f).PreProcessMessage (ref m)) typeof (TextBox).GetMethod ("WndProc", BindingFlags.NonPublic|BindingFlags.Instance).Invoke (Notes (f), new object[] { m });
+			} finally { Ui.Hold (Keys.Menu, false); }
+			Ui.Pump (20);
+		}
+
 		[Fact]
 		public void PagingByToolbarGoToAndAltArrows () {
 			Ui.Run (() => {
@@ -264,10 +287,10 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Ui.Answer (d => { Ui.Get<NumericUpDown> (d, "pageNumber").Value = 1; d.DialogResult = DialogResult.OK; });
 					Ui.Toolbar (f, "gotoButton");
 					Assert.Equal ("Page 1 of 3", Ui.Status (f, 1));
-					Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Right));
+					AltKey (f, Keys.Right);
 					Assert.Equal ("Page 2 of 3", Ui.Status (f, 1));
-					Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Left));
-					Ui.Call (Notes (f), "OnKeyDown", new KeyEventArgs (Keys.Alt|Keys.Left));
+					AltKey (f, Keys.Left);
+					AltKey (f, Keys.Left);
 					Assert.Equal ("Page 1 of 3", Ui.Status (f, 1));
 				}
 			});

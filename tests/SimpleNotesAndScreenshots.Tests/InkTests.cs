@@ -109,17 +109,32 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Assert.Equal (InkOverlayEditingMode.Ink, Screen (f).EditingMode);
 					Assert.Equal (2, Ui.Strokes (Screen (f)).Count);
 
+					Ui.Get<TabControl> (f, "notesTabControl").SelectedIndex = 1;
+					Ui.Pump ();
 					Ui.Draw (Pad (f), MouseButtons.Left, 10, 20, 80, 20);
 					try {
-						Ui.Ctrl (true);
+						Ui.Hold (Keys.ControlKey, true);
 						Ui.Draw (Screen (f), MouseButtons.Left, 320, 90, 320, 120);
 						Ui.Hover (Pad (f), 40, 5);
 						Ui.Draw (Pad (f), MouseButtons.Left, 40, 5, 40, 35);
-					} finally { Ui.Ctrl (false); }
+					} finally { Ui.Hold (Keys.ControlKey, false); }
 					Assert.Single (Ui.Strokes (Screen (f)));
 					Assert.Empty (Ui.Strokes (Pad (f)));
 					Ui.Hover (Screen (f), 10, 10);
 					Assert.Equal (InkOverlayEditingMode.Ink, Screen (f).EditingMode);
+				}
+			});
+		}
+
+		// Mono disables the form while a dialog is up; the page's ink must not stay disabled
+		[Fact]
+		public void ThePenDrawsOnThePageAfterADialog () {
+			Ui.Run (() => {
+				using (Form1 f = Ui.Start ()) {
+					Ui.Reply (DialogResult.OK);
+					Ui.Click (f, "menuHelpAbout");
+					Ui.Draw (Screen (f), MouseButtons.Left, 50, 50, 100, 60);
+					Assert.Single (Ui.Strokes (Screen (f)));
 				}
 			});
 		}

@@ -82,6 +82,7 @@ namespace SimpleNotesAndScreenshots.Tests {
 			// a file dialog's form comes back for the next file dialog
 			answered.RemoveWhere (x => !x.Visible);
 			t.Tick += (s, e) => {
+				if (answers.Count==0) { t.Stop (); return; }
 				Form d = Application.OpenForms.Cast<Form> ().LastOrDefault (x => x.Modal && x.Visible && !answered.Contains (x));
 				if (d==null) return;
 				t.Stop ();
@@ -90,6 +91,12 @@ namespace SimpleNotesAndScreenshots.Tests {
 				answers.Dequeue () (d);
 			};
 			t.Start ();
+		}
+		// how many answers found no dialog; they are dropped
+		public static int Unanswered () {
+			int n = answers.Count;
+			answers.Clear ();
+			return n;
 		}
 		public static void Reply (DialogResult r) {
 			Answer (d => d.DialogResult = r);
@@ -109,14 +116,20 @@ namespace SimpleNotesAndScreenshots.Tests {
 			return Path.Combine (dir, name);
 		}
 
+		// the window system hands the pen only to a control enabled and shown, with its parents
+		static void Reach (Control c) {
+			if (!c.Enabled || !c.Visible) throw new InvalidOperationException ("the pen can't reach "+c.Name);
+		}
 		// the pen on an ink picture: down at the first point, through the others, up at the last
 		public static void Draw (InkPicture p, MouseButtons b, params int[] xy) {
+			Reach (p);
 			Call (p, "OnMouseDown", new MouseEventArgs (b, 1, xy[0], xy[1], 0));
 			for (int i=2; i<xy.Length; i+=2) Call (p, "OnMouseMove", new MouseEventArgs (b, 0, xy[i], xy[i+1], 0));
 			Call (p, "OnMouseUp", new MouseEventArgs (b, 1, xy[xy.Length-2], xy[xy.Length-1], 0));
 			Pump (20);
 		}
 		public static void Hover (InkPicture p, int x, int y) {
+			Reach (p);
 			Call (p, "OnMouseMove", new MouseEventArgs (MouseButtons.None, 0, x, y, 0));
 		}
 		public static IList Strokes (InkPicture p) {
@@ -125,10 +138,10 @@ namespace SimpleNotesAndScreenshots.Tests {
 		public static object Attributes (InkPicture p, int stroke) {
 			return Get<object> (Strokes (p)[stroke], "DrawingAttributes");
 		}
-		// the Ctrl key held, as the X keyboard reports it: the pen inverted
-		public static void Ctrl (bool down) {
+		// a modifier key held, as the X keyboard reports it: Ctrl inverts the pen
+		public static void Hold (Keys key, bool down) {
 			object keyboard = typeof (Control).Assembly.GetType ("System.Windows.Forms.XplatUIX11").GetField ("Keyboard", Any).GetValue (null);
-			Get<byte[]> (keyboard, "key_state_table")[(int)Keys.ControlKey] = (byte)(down ? 0x80 : 0);
+			Get<byte[]> (keyboard, "key_state_table")[(int)key] = (byte)(down ? 0x80 : 0);
 		}
 	}
 }
