@@ -1809,6 +1809,7 @@ namespace SimpleNotesAndScreenshots {
 						}
 					} catch (Exception) {
 						MessageBox.Show (this,"For some reason, you attempted to open a Non-(TE)BIRD file.",this.Text+": Non-(TE)BIRD file...",MessageBoxButtons.OK);
+						dirty = false;
 						menuFileNew_Click (this, new EventArgs ());
 						f.Close ();
 						statusBar1.Panels[0].Text = holdStatus;

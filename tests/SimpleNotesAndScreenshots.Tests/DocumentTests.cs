@@ -141,9 +141,14 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Assert.Equal ("oldest", Notes (f).Text);
 					Assert.Equal (new Size (64, 48), Doc (f).getScreenIMAGE (0).Size);
 
+					// over a changed document: No to saving it, then the message, and no second question
+					Notes (f).Text = "changed";
+					Ui.Reply (DialogResult.No);
 					Ui.Files (f, "openFileDialog1", text);
 					Ui.Reply (DialogResult.OK);
+					Ui.Reply (DialogResult.Yes);
 					Ui.Click (f, "menuFileOpen");
+					Assert.Equal (1, Ui.Unanswered ());
 					Assert.EndsWith ("Non-(TE)BIRD file...", Ui.Captions[Ui.Captions.Count-1]);
 					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
 					Assert.Equal ("", Notes (f).Text);
