@@ -1456,6 +1456,7 @@ namespace SimpleNotesAndScreenshots {
 				splitter.MinSize = Height/howLongToSearch;
 				float scaler;
 				int ih, iv;
+				Image oldImage = inkPicture1.Image;
 				if (currentScreenshot!=null) {
 					// we have to make a copy of the image, here, because none of the SuspendLayout()/ResumeLayout() options works
 					float scaler1 = (float)(inkPicture1.Height-splitter.Height)/(float)currentScreenshot.Height;
@@ -1492,6 +1493,7 @@ namespace SimpleNotesAndScreenshots {
 					ih = 0;
 					iv = 0;
 				}
+				if (oldImage!=null) oldImage.Dispose ();
 				// NOTE:  THE MatrixXXXX LINES ARE WHAT TAKE TIME TO COMPLETE A MyRedraw
 				Matrix m = new Matrix ();
 				m.Translate (
@@ -1539,7 +1541,7 @@ namespace SimpleNotesAndScreenshots {
 		private bool setBottomOfInkPadInkPicture () {
 			int holdY = bottomPoint.Y;
 			bottomPoint.Y = inkPadInkPicture.Ink.GetBoundingBox().Bottom;
-			inkPadInkPicture.Renderer.InkSpaceToPixel(CreateGraphics(), ref bottomPoint);
+			using (Graphics g = CreateGraphics()) inkPadInkPicture.Renderer.InkSpaceToPixel(g, ref bottomPoint);
 			return holdY==bottomPoint.Y;
 		}
 		private void gotoBottomOfInkPadInkPicture () {
@@ -1675,6 +1677,7 @@ namespace SimpleNotesAndScreenshots {
 			SetInkEnabled (inkPadInkPicture,false);
 			inkPadInkPicture.AutoRedraw = false;
 			NSO.Clear();
+			holdPointsArray.Clear();
 			GC.Collect();
 		}
 
@@ -1755,6 +1758,7 @@ namespace SimpleNotesAndScreenshots {
 			flushCurrent();
 			System.IO.Stream f = System.IO.File.Open (filename,FileMode.Open);
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter b = new BinaryFormatter ();
+			b.Binder = new NotesFileBinder ();
 			try {
 				NSO = (NotesSerializationObjectV2)b.Deserialize(f);
 			} catch (Exception) {
@@ -2281,6 +2285,7 @@ namespace SimpleNotesAndScreenshots {
 			NSO.removeAtInkOnScreenBytes(pageToDelete);
 			NSO.removeAtTextNotesString(pageToDelete);
 			NSO.removeAtInkNotesBytes(pageToDelete);
+			holdPointsArray.RemoveAt(pageToDelete);
 
 			currPage--;
 			lastPage--;
@@ -2293,6 +2298,7 @@ namespace SimpleNotesAndScreenshots {
 					NSO.addInkOnScreenBytes((new Ink()).Save(PersistenceFormat.InkSerializedFormat));
 					NSO.addTextNotesString(new String(' ',0));
 					NSO.addInkNotesBytes((new Ink()).Save(PersistenceFormat.InkSerializedFormat));
+					holdPointsArray.Add (new Point (0,0));
 					lastPage=0;
 				}				currPage = 0;
 			} // okay, so lastPage and currPage are initially -1
@@ -2708,7 +2714,7 @@ namespace SimpleNotesAndScreenshots {
 			inkPadInkPicture.Top = inkPadInkPicture.Left = 0;
 			Point point = new Point (inkPadInkPicture.Ink.GetBoundingBox().Right,
 				inkPadInkPicture.Ink.GetBoundingBox().Bottom);
-			inkPadInkPicture.Renderer.InkSpaceToPixel(CreateGraphics(),ref point);
+			using (Graphics g = CreateGraphics()) inkPadInkPicture.Renderer.InkSpaceToPixel(g,ref point);
 			inkPadInkPicture.Width = Math.Max(inkPad.Width,point.X)-scrollThick;
 			inkPadInkPicture.Height = inkPad.Height+1;
 		}
@@ -2755,7 +2761,7 @@ namespace SimpleNotesAndScreenshots {
 		}
 		private void increaseWritingAreaHelper (bool lowInkGrow) {
 			Point lastPoint = new Point (0,inkPadInkPicture.Ink.GetBoundingBox().Bottom);
-			inkPadInkPicture.Renderer.InkSpaceToPixel(inkPadInkPicture.CreateGraphics(),ref lastPoint);
+			using (Graphics g = inkPadInkPicture.CreateGraphics()) inkPadInkPicture.Renderer.InkSpaceToPixel(g,ref lastPoint);
 			// the bit at the end is crucial because of the bug that InkPicture's don't alway resize
 			if (lastPoint.Y>inkPadInkPicture.Height-inkPadInkPicture.BackgroundImage.Height*1.5 || lowInkGrow) {
 				if (!lowInkGrow) {
@@ -2790,6 +2796,7 @@ namespace SimpleNotesAndScreenshots {
 				setInkPadInkPictureHeight();
 				gotoBottomOfInkPadInkPicture();
 				setHoldPointToAutoScrollPos();
+				inkPadInkPicture.Enabled = true;
 				SetInkEnabled(inkPadInkPicture,true);
 				inkPadInkPicture.AutoRedraw = true;
 				this.Refresh();

@@ -25,10 +25,10 @@ namespace SimpleNotesAndScreenshots {
 		public byte[] getInkBytes (int i) { return (byte[])inkBytes[i]; }
 		public string getTextString (int i) { return (string)textStrings[i]; }
 
-		// this class, as named in a file written under another assembly name; every other type resolves as usual
+		// this class, as named in a file written under another assembly name; besides it only its lists
 		public override Type BindToType (string assemblyName, string typeName) {
 			if (typeName==GetType().Name || typeName.EndsWith ("."+GetType().Name)) return GetType();
-			return null;
+			return NotesFileBinder.ListOnly (typeName);
 		}
 	}
 }

@@ -57,10 +57,25 @@ namespace SimpleNotesAndScreenshots {
 			inkNotesBytes.Clear ();
 		}
 
-		// this class, as named in a file written under another assembly name; every other type resolves as usual
+		// this class, as named in a file written under another assembly name; besides it only its lists
 		public override Type BindToType (string assemblyName, string typeName) {
 			if (typeName==GetType().Name || typeName.EndsWith ("."+GetType().Name)) return GetType();
-			return null;
+			return NotesFileBinder.ListOnly (typeName);
+		}
+	}
+
+	/// <summary>
+	/// Lets a file build only this build's document and the lists it holds: no other type is made from a file.
+	/// </summary>
+	public class NotesFileBinder : SerializationBinder {
+		public override Type BindToType (string assemblyName, string typeName) {
+			if (typeName==typeof (NotesSerializationObjectV2).FullName) return null;
+			return ListOnly (typeName);
+		}
+		// null resolves the lists as usual; any other type is refused
+		public static Type ListOnly (string typeName) {
+			if (typeName==typeof (ArrayList).FullName) return null;
+			throw new SerializationException ("No document holds a "+typeName);
 		}
 	}
 }

@@ -41,6 +41,14 @@ namespace SimpleNotesAndScreenshots.Tests {
 			}
 		}
 
+		// an object of no document: a file that holds it is refused before the object is made
+		[Serializable]
+		class Stranger {
+			public static int Made;
+			[OnDeserialized]
+			void Deserialized (StreamingContext context) { Made++; }
+		}
+
 		[Fact]
 		public void StartShowsAnEmptyDocumentOrTheOneNamed () {
 			Ui.Run (() => {
@@ -122,8 +130,9 @@ namespace SimpleNotesAndScreenshots.Tests {
 					"inkBytes", new System.Collections.ArrayList { noInk },
 					"textStrings", new System.Collections.ArrayList { "oldest" },
 					"alignment", 0).Save ();
-				string text = Ui.Temp ("notes.txt");
-				File.WriteAllText (text, "not a document");
+				string other = Ui.Temp ("other.mnt");
+				using (Stream s = File.Create (other)) new BinaryFormatter ().Serialize (s, new Stranger ());
+				byte[] otherBytes = File.ReadAllBytes (other);
 				using (Form1 f = Ui.Start ()) {
 					Ui.Files (f, "openFileDialog1", v2);
 					Ui.Click (f, "menuFileOpen");
@@ -144,19 +153,20 @@ namespace SimpleNotesAndScreenshots.Tests {
 					// over a changed document: No to saving it, then the message, and no second question
 					Notes (f).Text = "changed";
 					Ui.Reply (DialogResult.No);
-					Ui.Files (f, "openFileDialog1", text);
+					Ui.Files (f, "openFileDialog1", other);
 					Ui.Reply (DialogResult.OK);
 					Ui.Reply (DialogResult.Yes);
 					Ui.Click (f, "menuFileOpen");
 					Assert.Equal (1, Ui.Unanswered ());
 					Assert.EndsWith ("Non-(TE)BIRD file...", Ui.Captions[Ui.Captions.Count-1]);
+					Assert.Equal (0, Stranger.Made);
 					Assert.Equal ("Page 1 of 1", Ui.Status (f, 1));
 					Assert.Equal ("", Notes (f).Text);
 					// that file is not the document's: Save asks for a name
 					Ui.Reply (DialogResult.Cancel);
 					Ui.Click (f, "menuFileSave");
 					Assert.Equal (0, Ui.Unanswered ());
-					Assert.Equal ("not a document", File.ReadAllText (text));
+					Assert.Equal (otherBytes, File.ReadAllBytes (other));
 				}
 			});
 		}

@@ -173,11 +173,13 @@ namespace SimpleNotesAndScreenshots.Tests {
 					Assert.NotNull (bar.Panels[3].Icon);
 					Ui.Call (bar, "OnPanelClick", new StatusBarPanelClickEventArgs (bar.Panels[3], MouseButtons.Left, 1, 0, 0));
 					Assert.True (Pad (f).Height>=height+2*Pad (f).BackgroundImage.Height);
+					// and the pen still writes there
+					Ui.Draw (Pad (f), MouseButtons.Left, 10, 10, 60, 20);
 
 					Ui.Click (f, "menuDocumentAppendBlank");
 					Assert.Empty (Ui.Strokes (Pad (f)));
 					Ui.Toolbar (f, "backButton");
-					Assert.Single (Ui.Strokes (Pad (f)));
+					Assert.Equal (2, Ui.Strokes (Pad (f)).Count);
 				}
 			});
 		}
