@@ -1453,7 +1453,7 @@ namespace SimpleNotesAndScreenshots {
 			if (WindowState!=FormWindowState.Minimized) {
 				if (Height<Width) splitter.MinExtra = Height/2;
 				else splitter.MinExtra = Height/3;
-				splitter.MinSize = Height/howLongToSearch;
+				splitter.MinSize = Height/10;
 				float scaler;
 				int ih, iv;
 				Image oldImage = inkPicture1.Image;
@@ -1686,7 +1686,7 @@ namespace SimpleNotesAndScreenshots {
 			inkParam.DefaultDrawingAttributes.RasterOperation = inkRasterOp;
 			inkParam.DefaultDrawingAttributes.Width = inkBaseWidth*inkWidthFactor;
 			inkParam.EraserMode = inkEraserMode;
-			inkParam.EraserWidth = (int)5*(int)Math.Ceiling((double)inkParam.DefaultDrawingAttributes.Width); // 5*
+			inkParam.EraserWidth = inkEraserWidthFactor*(int)Math.Ceiling(inkParam.DefaultDrawingAttributes.Width);
 			inkParam.EditingMode = inkEditingMode;
 		}
 
@@ -1710,7 +1710,7 @@ namespace SimpleNotesAndScreenshots {
 			inkPicture1.DefaultDrawingAttributes.RasterOperation = inkRasterOp;
 			inkPicture1.DefaultDrawingAttributes.Width = inkBaseWidth*inkWidthFactor;
 			inkPicture1.EraserMode = inkEraserMode;
-			inkPicture1.EraserWidth = (int)5*(int)Math.Ceiling((double)inkPicture1.DefaultDrawingAttributes.Width); // 5*
+			inkPicture1.EraserWidth = inkEraserWidthFactor*(int)Math.Ceiling(inkPicture1.DefaultDrawingAttributes.Width);
 			inkPicture1.EditingMode = inkEditingMode;
 			SetInkByHiddenVal ();
 
@@ -2036,7 +2036,7 @@ namespace SimpleNotesAndScreenshots {
 			}
 		}
 		private void progressThreadMethod () {
-			int everySoMuch = (int)Math.Ceiling(1000.0/(double)((double)statusPart3.Maximum/10));
+			int everySoMuch = (int)Math.Ceiling(1000.0/((double)statusPart3.Maximum/howLongToSearch));
 			for (int i=statusPart3.Minimum; i<=statusPart3.Maximum; i++) {
 				Thread.Sleep (everySoMuch);
 				statusPart3.PerformStep ();
@@ -2060,7 +2060,7 @@ namespace SimpleNotesAndScreenshots {
 			statusPanel.Refresh ();
 			foundProgress.Start ();
 			foundServer.Start();
-			if (!foundServer.Join(10000)) { foundServer.Abort(); beaconFinder.Close(); foundProgress.Abort(); }
+			if (!foundServer.Join(howLongToSearch*1000)) { foundServer.Abort(); beaconFinder.Close(); foundProgress.Abort(); }
 			statusPanel.Hide ();
 			if (serverIPList.Count==0) {
 				try {
@@ -2128,7 +2128,7 @@ namespace SimpleNotesAndScreenshots {
 			if (gotoNewPage) {				gotoPage (lastPage);				SetInkByHiddenVal ();				inkPadInkPicture.AutoRedraw = true;				SetInkEnabled(inkPadInkPicture,true);				MyRedraw();			}
 		}
 		private void menuDocumentAppendScreenshot_Click(object sender, System.EventArgs e) {
-			if (lastPage==512-1) {
+			if (lastPage==currPageMax-1) {
 				MessageBox.Show (this,"No more pages may be added to this document.  This version only allows up to "+currPageMax.ToString()+" pages.",this.Text+": Page Limit Reached");
 				return;
 			}
@@ -2151,7 +2151,7 @@ namespace SimpleNotesAndScreenshots {
 			focusToNotes();
 		}
 		private void menuDocumentAppendBlank_Click(object sender, System.EventArgs e) {
-			if (lastPage==512-1) {
+			if (lastPage==currPageMax-1) {
 				MessageBox.Show (this,"No more pages may be added to this document.  This version only allows up to "+currPageMax.ToString()+" pages.",this.Text+": Page Limit Reached");
 				return;
 			}
@@ -2199,7 +2199,7 @@ namespace SimpleNotesAndScreenshots {
 			MyRedraw();
 		}
 		private void menuDocumentInsertScreenshot_Click(object sender, System.EventArgs e) {
-			if (lastPage==512-1) {
+			if (lastPage==currPageMax-1) {
 				MessageBox.Show (this,"No more pages may be added to this document.  This version only allows up to "+currPageMax.ToString()+" pages.",this.Text+": Page Limit Reached");
 				focusToNotes();
 				return;
@@ -2223,7 +2223,7 @@ namespace SimpleNotesAndScreenshots {
 			focusToNotes();
 		}
 		private void menuDocumentInsertDuplicate_Click(object sender, System.EventArgs e) {
-			if (lastPage==512-1) {
+			if (lastPage==currPageMax-1) {
 				MessageBox.Show (this,"No more pages may be added to this document.  This version only allows up to "+currPageMax.ToString()+" pages.",this.Text+": Page Limit Reached");
 				focusToNotes();
 				return;
@@ -2233,7 +2233,7 @@ namespace SimpleNotesAndScreenshots {
 			focusToNotes();
 		}
 		private void menuDocumentInsertBlank_Click(object sender, System.EventArgs e) {
-			if (lastPage==512-1) {
+			if (lastPage==currPageMax-1) {
 				MessageBox.Show (this,"No more pages may be added to this document.  This version only allows up to "+currPageMax.ToString()+" pages.",this.Text+": Page Limit Reached");
 				focusToNotes();
 				return;
