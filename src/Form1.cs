@@ -271,16 +271,16 @@ namespace SimpleNotesAndScreenshots {
 			}
 
 			FileStream f = File.OpenRead (prefsFilePath);
-			byte[] b = new byte[(uint)f.Length];
+			byte[] b = new byte[f.Length];
 			f.Read (b, 0, (int)f.Length);
-			string inStr = Encoding.ASCII.GetString(b).ToString();
+			string inStr = Encoding.ASCII.GetString(b);
 
 			string[] inStrArray=inStr.Split(',');
 			try {
-				prefsInkThickness = (float)float.Parse(inStrArray[1]);
-				prefsHighlightThickness = (int)int.Parse(inStrArray[2]);
+				prefsInkThickness = float.Parse(inStrArray[1]);
+				prefsHighlightThickness = int.Parse(inStrArray[2]);
 				inkPicture1.BackColor = panel1.BackColor = Color.FromArgb(int.Parse(inStrArray[3]));
-				prefsScreenAlign = (int)int.Parse(inStrArray[4]);
+				prefsScreenAlign = int.Parse(inStrArray[4]);
 				defaultScreenAlign = prefsScreenAlign;
 				splitter.BackColor = Color.FromArgb(int.Parse(inStrArray[5]));
 				notePad.BackColor = Color.FromArgb(int.Parse(inStrArray[6]));
@@ -289,7 +289,7 @@ namespace SimpleNotesAndScreenshots {
 				// A font style such as "Bold, Italic" contains commas itself,
 				// so it is spread over several of the split fields.
 				string selectFont = inStrArray[8].Substring(inStrArray[8].IndexOf("=")+1);
-				float selectFontSize = (float)float.Parse(inStrArray[9].Substring(inStrArray[9].IndexOf("=")+1));
+				float selectFontSize = float.Parse(inStrArray[9].Substring(inStrArray[9].IndexOf("=")+1));
 					FontStyle selectStyle = FontStyle.Regular;
 					for (int i=10; i<inStrArray.Length-1; i++) {
 						if (inStrArray[i].IndexOf("Bold")!=-1) selectStyle = selectStyle | FontStyle.Bold;
@@ -297,7 +297,7 @@ namespace SimpleNotesAndScreenshots {
 						if (inStrArray[i].IndexOf("Underline")!=-1) selectStyle = selectStyle | FontStyle.Underline;
 						if (inStrArray[i].IndexOf("Strikeout")!=-1) selectStyle = selectStyle | FontStyle.Strikeout;						
 					}
-					byte selectCharSet = (byte)byte.Parse(inStrArray[inStrArray.Length-1]);
+					byte selectCharSet = byte.Parse(inStrArray[inStrArray.Length-1]);
 					notePad.Font = new Font (selectFont,selectFontSize,selectStyle,GraphicsUnit.Point, selectCharSet);
 
 				f.Close ();
@@ -1852,8 +1852,7 @@ namespace SimpleNotesAndScreenshots {
 			}
 			
 			if (openFileDialog1.ShowDialog(this)==DialogResult.OK) {
-				String readFile = openFileDialog1.FileName;
-				doOpen (readFile);
+				doOpen (openFileDialog1.FileName);
 			}
 			focusToNotes();
 		}
@@ -1889,7 +1888,7 @@ namespace SimpleNotesAndScreenshots {
 					System.IO.File.Delete(newDirPath);
 					newDirPath = newDirPath.Substring(0,newDirPath.Length-4);
 					System.IO.Directory.CreateDirectory(newDirPath);
-					float scaler = (float)powerPointPresentation.PageSetup.SlideWidth/(float)powerPointPresentation.PageSetup.SlideHeight;
+					float scaler = powerPointPresentation.PageSetup.SlideWidth/powerPointPresentation.PageSetup.SlideHeight;
 					int horizonTalPix;
 					int verticalPix;
 					if (scaler>0) {
@@ -2030,7 +2029,7 @@ namespace SimpleNotesAndScreenshots {
 				beaconFinder = new Socket (AddressFamily.InterNetwork,SocketType.Dgram,ProtocolType.Udp);
 				beaconFinder.Bind (source);
 				beaconFinder.ReceiveFrom (buffer,ref beaconSender);
-				serverIPList.Add (((IPEndPoint)(object)beaconSender).Address.ToString());
+				serverIPList.Add (((IPEndPoint)beaconSender).Address.ToString());
 				serverPortDescriptionList.Add (buffer);
 				beaconFinder.Close();
 			}
@@ -2105,8 +2104,8 @@ namespace SimpleNotesAndScreenshots {
 			Form2 getURL = new Form2 (this.Location,this.Size,backVar);
 			getURL.Text = this.Text+": Manually Set URL...";
 			DialogResult result = getURL.ShowDialog (this);
-			if (result==DialogResult.OK && getURL.userSetURL.Text.ToString()!="") {
-				screenURL = getURL.userSetURL.Text.ToString();
+			if (result==DialogResult.OK && getURL.userSetURL.Text!="") {
+				screenURL = getURL.userSetURL.Text;
 				statusBar1.Panels[0].Text = " Ready";
 			}
 			getURL.Dispose ();
@@ -2165,7 +2164,7 @@ namespace SimpleNotesAndScreenshots {
 			DialogResult r = openFileDialog2.ShowDialog(this);
 			if (r==DialogResult.OK) {
 				int hold = lastPage;
-				for (int i=0; i<(openFileDialog2.FileNames).Length; i++) {
+				for (int i=0; i<openFileDialog2.FileNames.Length; i++) {
 					Image pic = new Bitmap (openFileDialog2.FileNames[i]);
 					System.IO.MemoryStream m = new System.IO.MemoryStream();
 					if (System.IO.Path.GetExtension(openFileDialog2.FileNames[i]).ToLower()==".gif") {
@@ -2248,7 +2247,7 @@ namespace SimpleNotesAndScreenshots {
 			DialogResult r = openFileDialog2.ShowDialog(this);
 			if (r==DialogResult.OK) {
 				int hold = currPage;
-				for (int i=0; i<(openFileDialog2.FileNames).Length; i++) {
+				for (int i=0; i<openFileDialog2.FileNames.Length; i++) {
 					Image pic = new Bitmap (openFileDialog2.FileNames[i]);
 					System.IO.MemoryStream m = new System.IO.MemoryStream();
 					if (System.IO.Path.GetExtension(openFileDialog2.FileNames[i]).ToLower()==".gif") {
@@ -2435,7 +2434,7 @@ namespace SimpleNotesAndScreenshots {
 		}
 
 		private void activateEraser (InkOverlayEraserMode eMode) {
-			inkWidthFactor = (float)0.2*eraseWidthFactor;
+			inkWidthFactor = 0.2f*eraseWidthFactor;
 			inkEraserMode = eMode;
 			inkType = MyInkMode.Eraser;
 			inkEditingMode = InkOverlayEditingMode.Delete;
@@ -2526,8 +2525,7 @@ namespace SimpleNotesAndScreenshots {
 		}
 		private void gotoButton_Click(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e) {
 			pageJumpDialog = new Form7 (currPage,lastPage);
-			Point loc = new Point();
-			loc = this.Location;
+			Point loc = this.Location;
 			loc.X += e.Button.Rectangle.X;
 			loc.Y += e.Button.Rectangle.Y;
 			pageJumpDialog.Location = loc;
@@ -2642,7 +2640,7 @@ namespace SimpleNotesAndScreenshots {
 			// Reset for each button press
 			BarrelButtonDepressed = false;
 			for (int i=0; i<c.Buttons.Count; i++) {
-				if (c.Buttons[i].Name.ToString().IndexOf("Barrel")!=-1) {
+				if (c.Buttons[i].Name.IndexOf("Barrel")!=-1) {
 					if (c.Buttons[i].State==CursorButtonState.Down) {
 						BarrelButtonDepressed=true;
 					}
@@ -2786,7 +2784,7 @@ namespace SimpleNotesAndScreenshots {
 		}
 
 		private void statusBar1_PanelClick(object sender, System.Windows.Forms.StatusBarPanelClickEventArgs e) {
-			if (e.StatusBarPanel.ToolTipText.ToString() == statusBar1.Panels[3].ToolTipText) {
+			if (e.StatusBarPanel.ToolTipText == statusBar1.Panels[3].ToolTipText) {
 				increaseWritingAreaTimer.Enabled = false;
 				int horse = inkPadInkPicture.Height;
 				horse += inkPadInkPicture.BackgroundImage.Height*2;
