@@ -1504,32 +1504,32 @@ namespace SimpleNotesAndScreenshots {
 				// the size of the neat image, it automatically resets
 				// the ViewTransform matrix - so we have set down how things
 				// were and restore after we are through
-				bool ahold1 = inkPicture1.Enabled;
-				bool ahold2 = inkPicture1.AutoRedraw;
-				bool ahold3 = inkPicture1.InkEnabled;
+				bool enabledHold = inkPicture1.Enabled;
+				bool autoRedrawHold = inkPicture1.AutoRedraw;
+				bool inkEnabledHold = inkPicture1.InkEnabled;
 				inkPicture1.Enabled = false;
 				inkPicture1.AutoRedraw = false;
 				inkPicture1.SuspendLayout();
 				inkPicture1.InkEnabled = false;
 				inkPicture1.Renderer.SetViewTransform (m);
-				inkPicture1.AutoRedraw = ahold2;
-				inkPicture1.Enabled = ahold1;
+				inkPicture1.AutoRedraw = autoRedrawHold;
+				inkPicture1.Enabled = enabledHold;
 				inkPicture1.ResumeLayout();
-				inkPicture1.InkEnabled = ahold3;
+				inkPicture1.InkEnabled = inkEnabledHold;
 
 				focusToNotes();
 			}
 		}
 		private void Form1_Resize(object sender, System.EventArgs e) {
-			bool ahold1 = inkPicture1.Enabled;
-			bool ahold2 = inkPadInkPicture.Enabled;
+			bool enabledHold = inkPicture1.Enabled;
+			bool padEnabledHold = inkPadInkPicture.Enabled;
 			inkPicture1.Enabled = false;
 			inkPadInkPicture.Enabled = false;
 			inkPadInkPicture.Width = inkPad.Width-scrollThick;
 			setInkPadInkPictureHeight();
 			gotoInkPadHoldpoint();
-			inkPadInkPicture.Enabled = ahold2;
-			inkPicture1.Enabled = ahold1;
+			inkPadInkPicture.Enabled = padEnabledHold;
+			inkPicture1.Enabled = enabledHold;
 			MyRedraw();
 		}
 
@@ -1889,17 +1889,17 @@ namespace SimpleNotesAndScreenshots {
 					newDirPath = newDirPath.Substring(0,newDirPath.Length-4);
 					System.IO.Directory.CreateDirectory(newDirPath);
 					float scaler = powerPointPresentation.PageSetup.SlideWidth/powerPointPresentation.PageSetup.SlideHeight;
-					int horizonTalPix;
+					int horizontalPix;
 					int verticalPix;
 					if (scaler>0) {
 						verticalPix = 1024;
-						horizonTalPix = (int)(verticalPix*scaler);
+						horizontalPix = (int)(verticalPix*scaler);
 					} else {
-						horizonTalPix = 1024;
-						verticalPix = (int)(horizonTalPix*scaler);
+						horizontalPix = 1024;
+						verticalPix = (int)(horizontalPix*scaler);
 					}
 					Cursor.Current = Cursors.WaitCursor;
-					powerPointPresentation.Export (newDirPath,"JPG",horizonTalPix,verticalPix);
+					powerPointPresentation.Export (newDirPath,"JPG",horizontalPix,verticalPix);
 					for (int i = 1; i<=powerPointPresentation.Slides.Count; i++) {
 						Image psimg = new Bitmap(newDirPath+"\\Slide"+i.ToString()+".jpg");
 						System.IO.MemoryStream screenJpgStream = new System.IO.MemoryStream();
@@ -2084,16 +2084,16 @@ namespace SimpleNotesAndScreenshots {
 						list.Items.Add (thisLine.Substring(pointer+1).Trim(' ')+"   [ "+screenURL+" ]");
 					}
 				}
-				Form8 preferencesDialog = new Form8 (list);
-				DialogResult result = preferencesDialog.ShowDialog (this);
+				Form8 serverDialog = new Form8 (list);
+				DialogResult result = serverDialog.ShowDialog (this);
 				if (result==DialogResult.OK) {
-					screenURL = (string)dupList[preferencesDialog.selectedServer];
+					screenURL = (string)dupList[serverDialog.selectedServer];
 					statusBar1.Panels[0].Text = " Server is set.";
 				} else {
 					screenURL = null;
 					statusBar1.Panels[0].Text = " Server not set...";
 				}
-				preferencesDialog.Dispose();
+				serverDialog.Dispose();
 			}
 			focusToNotes();
 		}
@@ -2740,16 +2740,16 @@ namespace SimpleNotesAndScreenshots {
 		private void inkPadInkPicture_Stroke(object sender, Microsoft.Ink.InkCollectorStrokeEventArgs e) {
 			increaseWritingAreaTimer.Enabled = false; // knock out the last time-sensitive expansion
 			dirty = true;
-			bool stroke1 = false;
+			bool newBottom = false;
 			Point aPoint;
 			using (Graphics g = CreateGraphics()) {
 				aPoint = new Point (e.Stroke.GetBoundingBox().Right,e.Stroke.GetBoundingBox().Bottom);
 				inkPadInkPicture.Renderer.InkSpaceToPixel(g,ref aPoint);
 				if (aPoint.Y>bottomPoint.Y) {
 					bottomPoint = aPoint;
-					stroke1 = true;
+					newBottom = true;
 				}
-				if (stroke1 && bottomPoint.Y>inkPad.Height) {
+				if (newBottom && bottomPoint.Y>inkPad.Height) {
 					setInkPadInkPictureHeight();
 					increaseWritingAreaHelper(true);
 				}
@@ -2763,9 +2763,9 @@ namespace SimpleNotesAndScreenshots {
 			// the bit at the end is crucial because of the bug that InkPicture's don't alway resize
 			if (lastPoint.Y>inkPadInkPicture.Height-inkPadInkPicture.BackgroundImage.Height*1.5 || lowInkGrow) {
 				if (!lowInkGrow) {
-					int horse = lastPoint.Y;
-					horse += inkPadInkPicture.BackgroundImage.Height*2;
-					bottomPoint = inkPad.AutoScrollPosition = new Point (0,horse);
+					int bottomY = lastPoint.Y;
+					bottomY += inkPadInkPicture.BackgroundImage.Height*2;
+					bottomPoint = inkPad.AutoScrollPosition = new Point (0,bottomY);
 				}
 				inkPadInkPicture.AutoRedraw = false;
 				SetInkEnabled(inkPadInkPicture,false);
@@ -2786,9 +2786,9 @@ namespace SimpleNotesAndScreenshots {
 		private void statusBar1_PanelClick(object sender, System.Windows.Forms.StatusBarPanelClickEventArgs e) {
 			if (e.StatusBarPanel.ToolTipText == statusBar1.Panels[3].ToolTipText) {
 				increaseWritingAreaTimer.Enabled = false;
-				int horse = inkPadInkPicture.Height;
-				horse += inkPadInkPicture.BackgroundImage.Height*2;
-				bottomPoint = inkPad.AutoScrollPosition = new Point (0,horse);
+				int bottomY = inkPadInkPicture.Height;
+				bottomY += inkPadInkPicture.BackgroundImage.Height*2;
+				bottomPoint = inkPad.AutoScrollPosition = new Point (0,bottomY);
 				inkPadInkPicture.Enabled = false;
 				SetInkEnabled(inkPadInkPicture,false);
 				setInkPadInkPictureHeight();
