@@ -304,7 +304,7 @@ namespace SimpleNotesAndScreenshots {
 			} catch (Exception) { f.Close(); File.Delete(prefsFilePath); loadPrefs(); return; }
 		}
 		
-				private void Form1_Load(object sender, System.EventArgs e) {
+		private void Form1_Load(object sender, System.EventArgs e) {
 			PixelsPerMM = (float)(CreateGraphics().DpiX/25.4);
 			DPIcorrection = 96f/CreateGraphics().DpiX;
 
@@ -2124,7 +2124,13 @@ namespace SimpleNotesAndScreenshots {
 			holdPointsArray.Add (new Point(0,0));
 			dirty = true;
 			lastPage++;
-			if (gotoNewPage) {				gotoPage (lastPage);				SetInkByHiddenVal ();				inkPadInkPicture.AutoRedraw = true;				SetInkEnabled(inkPadInkPicture,true);				MyRedraw();			}
+			if (gotoNewPage) {
+				gotoPage (lastPage);
+				SetInkByHiddenVal ();
+				inkPadInkPicture.AutoRedraw = true;
+				SetInkEnabled(inkPadInkPicture,true);
+				MyRedraw();
+			}
 		}
 		private void menuDocumentAppendScreenshot_Click(object sender, System.EventArgs e) {
 			if (lastPage==currPageMax-1) {
@@ -2299,7 +2305,8 @@ namespace SimpleNotesAndScreenshots {
 					NSO.addInkNotesBytes((new Ink()).Save(PersistenceFormat.InkSerializedFormat));
 					holdPointsArray.Add (new Point (0,0));
 					lastPage=0;
-				}				currPage = 0;
+				}
+				currPage = 0;
 			} // okay, so lastPage and currPage are initially -1
 			dirty = true;
 			int hold = currPage;
